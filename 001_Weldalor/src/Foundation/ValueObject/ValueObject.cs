@@ -423,9 +423,9 @@ namespace Weldalor.Foundation.ValueObject
         /// </example>
         public void SaveChangedAsync()
         {
-            // Only the ModifiedInDB tracker state may be saved here. Any other state throws before
+            // Only the Modified tracker state may be saved here. Any other state throws before
             // the service is called.
-            if (Entity.ChangeTracker.State != ObjectState.ModifiedInDB)
+            if (Entity.ChangeTracker.State != ObjectState.Modified)
             {
                 throw new InvalidOperationException(string.Format("值对象“{0}”数据未作任何修改，无法保存。", Name));
             }

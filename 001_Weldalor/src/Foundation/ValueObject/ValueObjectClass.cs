@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Linq;
 using Weldalor.Core;
 using Weldalor.Core.EntityCore;
-using Weldalor.Core.Validation;
 using Weldalor.Foundation.DataEntity;
 using Weldalor.Interfaces;
 
