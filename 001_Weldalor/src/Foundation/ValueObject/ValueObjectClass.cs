@@ -481,7 +481,7 @@ namespace Weldalor.Foundation.ValueObject
         /// <param name="items">要作废的值对象分类集合。</param>
         /// <param name="model">Model。</param>
         public static void DisableMoreAsync(
-            List<ValueObject> items, ValueObjectModel model)
+            List<ValueObjectClass> items, ValueObjectModel model)
         {
             int releaseCount = items.Count(obj => obj.DataStatus == DataStatus.release);
             if (releaseCount != items.Count)
@@ -549,7 +549,7 @@ namespace Weldalor.Foundation.ValueObject
                 {
                     foreach (var itemClass in mult)
                     {
-                        itemClass.DataStatus = DataStatus.release;
+                        itemClass.DataStatus = DataStatus.disable;
                         foreach (var item in itemClass.ValueObjects)
                         {
                             if (item.DataStatus == DataStatus.release)

@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Weldalor.Core;
+using Weldalor.Foundation.ValueObject;
+using Xunit;
+
+namespace Weldalor.Tests
+{
+    /// <summary>
+    /// Each category job, through ValueObjectModel and its collections as a screen uses them,
+    /// against the stand-in.
+    /// </summary>
+    public class CategoryJobsTests : JobTests
+    {
+        public CategoryJobsTests(StandInFixture fixture) : base(fixture)
+        {
+        }
+
+        [Fact]
+        public async Task QueryOrdersByNameAndOrderNoAndServesAnEqualRequestFromTheCache()
+        {
+            Seed("b", "edit", 2, 1);
+            Seed("a", "edit");
+            var model = await Load();
+            var mine = model.ValueObjectClasses.Where(item => item.Name.StartsWith(Tag)).ToList();
+            Assert.Equal(new[] { Tag + "a", Tag + "b" }, mine.Select(item => item.Name));
+            Assert.Equal(new int?[] { 1, 2 }, mine[1].ValueObjects.Select(item => item.OrderNo));
+
+            Seed("c", "edit");
+            await Query(model);
+            Assert.DoesNotContain(model.ValueObjectClasses, item => item.Name == Tag + "c");
+        }
+
+        [Fact]
+        public async Task AddCategoryAndRefuseOneNotNew()
+        {
+            var model = await Load();
+            var category = await AddCategory(model, Tag);
+            Assert.Same(category, model.ValueObjectClasses[category.Id]);
+            Assert.Throws<InvalidOperationException>(() => model.ValueObjectClasses.Add(category));
+            // The cached result holds it too, and so does the stand-in.
+            await Query(model);
+            Assert.Equal(Tag, model.ValueObjectClasses[category.Id].Name);
+            Assert.Equal(Tag, (await Load()).ValueObjectClasses[category.Id].Name);
+        }
+
+        [Fact]
+        public async Task RenameAndSaveCategory()
+        {
+            var category = await AddCategory(await Load(), Tag);
+            Assert.Throws<InvalidOperationException>(() => category.SaveChangedAsync());
+            category.Name = Tag + "x";
+            Assert.Null((await Save(category)).Error);
+            Assert.Throws<InvalidOperationException>(() => category.SaveChangedAsync());
+            Assert.Equal(Tag + "x", (await Load()).ValueObjectClasses[category.Id].Name);
+        }
+
+        [Fact]
+        public async Task PublishCategoriesWithTheirValues()
+        {
+            string one = Seed("1", "edit", 1), two = Seed("2", "edit", 1), three = Seed("3", "edit");
+            var model = await Load();
+            var first = model.ValueObjectClasses[one];
+            Assert.Null((await Publish(first)).Error);
+            Assert.Equal(DataStatus.release, first.DataStatus);
+            Assert.Equal(DataStatus.release, first.ValueObjects.Single().DataStatus);
+            Assert.Throws<InvalidOperationException>(() => first.PublishAsync());
+
+            var more = new List<ValueObjectClass> { model.ValueObjectClasses[two], model.ValueObjectClasses[three] };
+            await Run(done =>
+            {
+                ValueObjectClass.PublishMoreCompleted += (s, e) => done.TrySetResult(e);
+                ValueObjectClass.PublishMoreAsync(more, model);
+            });
+            Assert.All(more, item => Assert.Equal(DataStatus.release, item.DataStatus));
+            Assert.Equal(DataStatus.release, more[0].ValueObjects.Single().DataStatus);
+            var stored = (await Load()).ValueObjectClasses[two];
+            Assert.Equal(DataStatus.release, stored.DataStatus);
+            Assert.Equal(DataStatus.release, stored.ValueObjects.Single().DataStatus);
+        }
+
+        [Fact]
+        public async Task DisableCategoriesWithTheirReleasedValues()
+        {
+            string one = Seed("1", "release", 1), two = Seed("2", "release", 1), three = Seed("3", "release");
+            var model = await Load();
+            var first = model.ValueObjectClasses[one];
+            Assert.Null((await Disable(first)).Error);
+            Assert.Equal(DataStatus.disable, first.DataStatus);
+            Assert.Equal(DataStatus.disable, first.ValueObjects.Single().DataStatus);
+
+            var more = new List<ValueObjectClass> { model.ValueObjectClasses[two], model.ValueObjectClasses[three] };
+            await Run(done =>
+            {
+                ValueObjectClass.DisableMoreCompleted += (s, e) => done.TrySetResult(e);
+                ValueObjectClass.DisableMoreAsync(more, model);
+            });
+            Assert.All(more, item => Assert.Equal(DataStatus.disable, item.DataStatus));
+            Assert.Equal(DataStatus.disable, more[0].ValueObjects.Single().DataStatus);
+            Assert.Equal(DataStatus.disable, (await Load()).ValueObjectClasses[three].DataStatus);
+            Assert.Throws<InvalidOperationException>(() => ValueObjectClass.DisableMoreAsync(more, model));
+        }
+
+        [Fact]
+        public async Task DeleteCategories()
+        {
+            var ids = new[] { Seed("1", "edit"), Seed("2", "edit"), Seed("3", "edit"), Seed("4", "edit") };
+            var published = Seed("5", "release");
+            var model = await Load();
+            var categories = model.ValueObjectClasses;
+            Func<Action, Task> remove = start => Run(done =>
+            {
+                categories.RemoveCompleted += (s, e) => done.TrySetResult(e);
+                start();
+            });
+            await remove(() => categories.Remove(categories[ids[0]]));
+            await remove(() => categories.Remove(ids[1]));
+            await remove(() => categories.Remove(new List<ValueObjectClass> { categories[ids[2]], categories[ids[3]] }));
+            Assert.Throws<InvalidOperationException>(() => categories.Remove(published));
+
+            Assert.DoesNotContain(categories, item => ids.Contains(item.Id));
+            await Query(model);
+            Assert.DoesNotContain(model.ValueObjectClasses, item => ids.Contains(item.Id));
+            Assert.DoesNotContain((await Load()).ValueObjectClasses, item => ids.Contains(item.Id));
+        }
+
+        [Fact]
+        public async Task ServiceErrorLeavesTheCategoryToSaveAgain()
+        {
+            var category = await AddCategory(await Load(), Tag);
+            category.Name = Tag + "x";
+            Fixture.Host.Close();
+            try
+            {
+                Assert.NotNull((await Save(category)).Error);
+            }
+            finally
+            {
+                Fixture.Host = Fixture.Service.Open();
+            }
+            Assert.Equal(DataStatus.edit, category.DataStatus);
+            Assert.Null((await Save(category)).Error);
+        }
+    }
+}
