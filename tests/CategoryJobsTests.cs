@@ -110,14 +110,9 @@ namespace Weldalor.Tests
             var published = Seed("5", "release");
             var model = await Load();
             var categories = model.ValueObjectClasses;
-            Func<Action, Task> remove = start => Run(done =>
-            {
-                categories.RemoveCompleted += (s, e) => done.TrySetResult(e);
-                start();
-            });
-            await remove(() => categories.Remove(categories[ids[0]]));
-            await remove(() => categories.Remove(ids[1]));
-            await remove(() => categories.Remove(new List<ValueObjectClass> { categories[ids[2]], categories[ids[3]] }));
+            await Removal(categories, () => categories.Remove(categories[ids[0]]));
+            await Removal(categories, () => categories.Remove(ids[1]));
+            await Removal(categories, () => categories.Remove(new List<ValueObjectClass> { categories[ids[2]], categories[ids[3]] }));
             Assert.Throws<InvalidOperationException>(() => categories.Remove(published));
 
             Assert.DoesNotContain(categories, item => ids.Contains(item.Id));

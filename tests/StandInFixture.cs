@@ -114,6 +114,18 @@ namespace Weldalor.Tests
             return category;
         }
 
+        /// <summary>
+        /// Starts a removal from the collection and awaits its RemoveCompleted.
+        /// </summary>
+        protected static Task<AsyncCompletedEventArgs> Removal<T>(NotificationObjectCollection<T> items, Action start)
+        {
+            return Run(done =>
+            {
+                items.RemoveCompleted += (s, e) => done.TrySetResult(e);
+                start();
+            });
+        }
+
         protected static Task<AsyncCompletedEventArgs> Save(IFoundationObject item)
         {
             return Run(done =>

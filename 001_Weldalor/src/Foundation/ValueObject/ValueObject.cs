@@ -155,14 +155,13 @@ namespace Weldalor.Foundation.ValueObject
 
         public override ValueObject Clone()
         {
-            var item = new ValueObject(Entity)
+            var item = new ValueObject(new V_ValueObject { ClassName = Entity.ClassName, DataStatus = Entity.DataStatus })
                 {
                     Id = Guid.NewGuid().ToString(),
                     ClassId = ClassId,
                     Code = Code,
                     Name = Name,
-                    OrderNo = OrderNo,
-                    DataStatus = DataStatus
+                    OrderNo = OrderNo
                 };
             return item;
         }

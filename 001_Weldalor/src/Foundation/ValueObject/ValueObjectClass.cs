@@ -68,11 +68,12 @@ namespace Weldalor.Foundation.ValueObject
             {
                 Debug.Assert(value != null);
 
-                // The model is passed down to every value in the collection, so the values use the
-                // same proxy as their class.
+                // The model is passed down to the values collection and every value in it, so the
+                // values use the same proxy as their class.
                 if (this._model != value)
                 {
                     this._model = value;
+                    this._valueObjects.Model = this._model;
 
                     foreach (var item in this._valueObjects)
                     {
@@ -194,7 +195,7 @@ namespace Weldalor.Foundation.ValueObject
             }
             set
             {
-                if (!value.Equals(_entity.Remark))
+                if (_entity.Remark != value)
                 {
                     this.Entity.Remark = value;
                     this.ClearError("Remark");
@@ -260,13 +261,13 @@ namespace Weldalor.Foundation.ValueObject
         /// <returns>一个新的对象。</returns>
         public override ValueObjectClass Clone()
         {
-            var result = new ValueObjectClass(this.Entity)
+            var result = new ValueObjectClass(
+                new Weldalor.Foundation.DataEntity.ValueObject.V_ValueObjectClass { DataStatus = this.Entity.DataStatus })
                 {
                     Id = Guid.NewGuid().ToString(),
                     Code = this.Code,
                     Name = this.Name,
                     OrderNo = this.OrderNo,
-                    DataStatus = this.DataStatus,
                     Remark = this.Remark
                 };
             foreach (var item in this._valueObjects)

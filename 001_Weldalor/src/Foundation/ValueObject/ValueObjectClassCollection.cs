@@ -52,6 +52,7 @@ namespace Weldalor.Foundation.ValueObject
                 vc.Model = _model;
 
                 base.BaseAdd(vc);
+                _model.QuicklyClasses[vc.Id] = vc;
 
                 // The confirmed category goes into the list cached under CurrentKey, so that key
                 // must still be present when the reply arrives.

@@ -77,6 +77,7 @@ namespace Weldalor.Foundation.ValueObject
                 // UserState carries the item passed to AddValueObjectAsync, so the confirmed item
                 // is the one the caller built.
                 var vo = (ValueObject)e.UserState;
+                vo.Model = Model;
 
                 base.BaseAdd(vo);
 

@@ -76,6 +76,7 @@ namespace Weldalor.Foundation.ValueObject
                 foreach (var v_o in v_voClass.V_ValueObject.OrderBy(obj=>obj.OrderNo))
                 {
                     var valueObject = new ValueObject(v_o);
+                    valueObject.Model = this;
                     valueObjectClass.ValueObjects.BaseAdd(valueObject);
                     valueObjectClass.QuicklyValueObjects[valueObject.Id] = valueObject;
                 }
