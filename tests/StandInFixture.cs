@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
@@ -64,6 +65,31 @@ namespace Weldalor.Tests
                 throw new TimeoutException("The job reported no completion.");
             }
             return done.Task.Result;
+        }
+
+        /// <summary>
+        /// Starts jobs that report through one shared event, all before the first reply, and awaits
+        /// one raise of that event for each of them.
+        /// </summary>
+        protected static async Task<AsyncCompletedEventArgs[]> AtOnce(Action<AsyncCompletedEventHandler> listen, params Action[] jobs)
+        {
+            var raised = new ConcurrentQueue<AsyncCompletedEventArgs>();
+            await Run(done =>
+            {
+                listen((s, e) =>
+                {
+                    raised.Enqueue(e);
+                    if (raised.Count == jobs.Length)
+                    {
+                        done.TrySetResult(e);
+                    }
+                });
+                foreach (var job in jobs)
+                {
+                    job();
+                }
+            });
+            return raised.ToArray();
         }
 
         protected static Task Query(ValueObjectModel model)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Weldalor.Core;
@@ -45,6 +46,13 @@ namespace Weldalor.Tests
             var stored = (await Load()).ValueObjectClasses;
             Assert.Equal("v", stored[id].ValueObjects.Single().Name);
             Assert.Equal("w", stored[added.Id].ValueObjects.Single().Name);
+
+            // Two added before the first reply: both are added.
+            var pair = new[] { new ValueObject(id) { Name = "x" }, new ValueObject(id) { Name = "y" } };
+            var values = loaded.ValueObjects;
+            Assert.All(await AtOnce(h => values.AddCompleted += h, () => values.Add(pair[0]), () => values.Add(pair[1])),
+                e => Assert.Null(e.Error));
+            Assert.All(pair, item => Assert.Same(item, values[item.Id]));
         }
 
         [Fact]
@@ -57,12 +65,23 @@ namespace Weldalor.Tests
             Assert.Null((await Save(value)).Error);
             Assert.Throws<InvalidOperationException>(() => value.SaveChangedAsync());
             Assert.Equal("renamed", (await Load()).ValueObjectClasses[id].ValueObjects.Single().Name);
+
+            // Saved at once with another that is gone from the store, each is told its own outcome.
+            var other = Seed("b", "edit", 1, 2);
+            var pair = (await Load()).ValueObjectClasses[other].ValueObjects.ToList();
+            Fixture.Service.DeleteValueObject(new ObservableCollection<string> { pair[1].Id }, "");
+            pair[0].Name = "kept";
+            pair[1].Name = "lost";
+            var saved = await Task.WhenAll(Save(pair[0]), Save(pair[1]));
+            Assert.Null(saved[0].Error);
+            Assert.NotNull(saved[1].Error);
         }
 
         [Fact]
         public async Task PublishValuesAndTheirCategoryInDraw()
         {
             var id = Seed("a", "edit", 1, 2);
+            var pairId = Seed("c", "edit", 1, 2);
             var model = await Load();
             var category = model.ValueObjectClasses[id];
             var value = category.ValueObjects.First();
@@ -84,25 +103,32 @@ namespace Weldalor.Tests
             var stored = (await Load()).ValueObjectClasses[added.Id];
             Assert.Equal(DataStatus.Use, stored.DataStatus);
             Assert.Equal(DataStatus.Use, stored.ValueObjects.Single().DataStatus);
+
+            // Two published at once: each is published.
+            var pair = model.ValueObjectClasses[pairId].ValueObjects.ToList();
+            Assert.All(await Task.WhenAll(Publish(pair[0]), Publish(pair[1])), e => Assert.Null(e.Error));
+            Assert.All(pair, item => Assert.Equal(DataStatus.Use, item.DataStatus));
         }
 
         [Fact]
         public async Task DisablePublishedValuesOnly()
         {
-            var id = Seed("a", "release", 1, 2, 3);
+            var id = Seed("a", "release", 1, 2, 3, 4, 5);
             var model = await Load();
             var category = model.ValueObjectClasses[id];
             var values = category.ValueObjects.ToList();
             Assert.Null((await Disable(values[0])).Error);
             Assert.Equal(DataStatus.Disable, values[0].DataStatus);
+            // Two disabled at once: each is disabled.
+            Assert.All(await Task.WhenAll(Disable(values[1]), Disable(values[2])), e => Assert.Null(e.Error));
 
-            var more = values.Skip(1).ToList();
+            var more = values.Skip(3).ToList();
             await Run(done =>
             {
                 ValueObject.DisableMoreCompleted += (s, e) => done.TrySetResult(e);
                 ValueObject.DisableMoreAsync(more, model);
             });
-            Assert.All(more, item => Assert.Equal(DataStatus.Disable, item.DataStatus));
+            Assert.All(values, item => Assert.Equal(DataStatus.Disable, item.DataStatus));
             Assert.All((await Load()).ValueObjectClasses[id].ValueObjects, item => Assert.Equal(DataStatus.Disable, item.DataStatus));
 
             var draft = await AddValue(category, "d");
@@ -113,7 +139,7 @@ namespace Weldalor.Tests
         [Fact]
         public async Task DeleteValues()
         {
-            var id = Seed("a", "edit", 1, 2, 3, 4);
+            var id = Seed("a", "edit", 1, 2, 3, 4, 5, 6);
             var published = Seed("b", "release", 1);
             var model = await Load();
             var values = model.ValueObjectClasses[id].ValueObjects;
@@ -121,6 +147,8 @@ namespace Weldalor.Tests
             await Removal(values, () => values.Remove(values[ids[0]]));
             await Removal(values, () => values.Remove(ids[1]));
             await Removal(values, () => values.Remove(new List<ValueObject> { values[ids[2]], values[ids[3]] }));
+            // Two removed before the first reply: both are removed.
+            await AtOnce(h => values.RemoveCompleted += h, () => values.Remove(values[ids[4]]), () => values.Remove(ids[5]));
             Assert.Empty(values);
             Assert.Empty((await Load()).ValueObjectClasses[id].ValueObjects);
             var used = model.ValueObjectClasses[published].ValueObjects;

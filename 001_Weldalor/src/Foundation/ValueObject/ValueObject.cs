@@ -18,6 +18,11 @@ namespace Weldalor.Foundation.ValueObject
         private readonly V_ValueObject _entity;
         private ValueObjectModel _model;
 
+        // The user states of the publish and disable calls, and of this value's saves, whose
+        // replies have not been taken yet.
+        private static readonly List<object> PendingCalls = new List<object>();
+        private readonly List<object> _pendingSaves = new List<object>();
+
         #endregion
 
         #region "构造方法"
@@ -214,9 +219,10 @@ namespace Weldalor.Foundation.ValueObject
             {
                 throw new InvalidOperationException(string.Format("值对象“{0}”尚未被保存到数据库，不能被发布。", Name));
             }
+            var state = new AsyncEventStateObject { Model = Model, Data = this };
+            PendingCalls.Add(state);
             Model.ValueObjectProxy.PublishValueObjectCompleted += PublishValueObjectCompleted;
-            Model.ValueObjectProxy.PublishValueObjectAsync(new ObservableCollection<string> { Id }, "",
-                                                           new AsyncEventStateObject { Model = Model, Data = this });
+            Model.ValueObjectProxy.PublishValueObjectAsync(new ObservableCollection<string> { Id }, "", state);
         }
 
         /// <summary>
@@ -245,9 +251,10 @@ namespace Weldalor.Foundation.ValueObject
             {
                 colls.Add(result);
             }
+            var state = new AsyncEventStateObject { Model = model, Data = items };
+            PendingCalls.Add(state);
             model.ValueObjectProxy.PublishValueObjectCompleted += PublishValueObjectCompleted;
-            model.ValueObjectProxy.PublishValueObjectAsync(colls, "",
-                                                           new AsyncEventStateObject { Model = model, Data = items });
+            model.ValueObjectProxy.PublishValueObjectAsync(colls, "", state);
         }
 
         /// <summary>
@@ -255,6 +262,12 @@ namespace Weldalor.Foundation.ValueObject
         /// </summary>
         private static void PublishValueObjectCompleted(object sender, PublishValueObjectCompletedEventArgs e)
         {
+            // Each pending call has attached this handler once, so one reply runs a copy for each
+            // of them: the first copy takes the reply, the others leave it and stay attached.
+            if (!PendingCalls.Remove(e.UserState))
+            {
+                return;
+            }
             // UserState carries the model and either one ValueObject or a List of them. The
             // as-casts below use that to tell a single publish from a batch.
             var stateObject = (AsyncEventStateObject) e.UserState;
@@ -330,9 +343,10 @@ namespace Weldalor.Foundation.ValueObject
             {
                 throw new InvalidOperationException(string.Format("值对象“{0}”尚未被保存到数据库，不能被作废。", Name));
             }
+            var state = new AsyncEventStateObject { Model = Model, Data = this };
+            PendingCalls.Add(state);
             Model.ValueObjectProxy.DisableValueObjectCompleted += DisableValueObjectCompleted;
-            Model.ValueObjectProxy.DisableValueObjectAsync(new ObservableCollection<string> { Id }, "",
-                                                           new AsyncEventStateObject { Model = Model, Data = this });
+            Model.ValueObjectProxy.DisableValueObjectAsync(new ObservableCollection<string> { Id }, "", state);
         }
 
         /// <summary>
@@ -360,9 +374,10 @@ namespace Weldalor.Foundation.ValueObject
             {
                 colls.Add(result);
             }
+            var state = new AsyncEventStateObject { Model = model, Data = items };
+            PendingCalls.Add(state);
             model.ValueObjectProxy.DisableValueObjectCompleted += DisableValueObjectCompleted;
-            model.ValueObjectProxy.DisableValueObjectAsync(colls, "",
-                                                           new AsyncEventStateObject { Model = model, Data = items });
+            model.ValueObjectProxy.DisableValueObjectAsync(colls, "", state);
         }
 
         /// <summary>
@@ -370,6 +385,11 @@ namespace Weldalor.Foundation.ValueObject
         /// </summary>
         private static void DisableValueObjectCompleted(object sender, DisableValueObjectCompletedEventArgs e)
         {
+            // One copy for each pending call runs; only the first takes the reply, as in publish.
+            if (!PendingCalls.Remove(e.UserState))
+            {
+                return;
+            }
             var stateObject = (AsyncEventStateObject) e.UserState;
             var model = (ValueObjectModel) stateObject.Model;
             try
@@ -428,12 +448,20 @@ namespace Weldalor.Foundation.ValueObject
             {
                 throw new InvalidOperationException(string.Format("值对象“{0}”数据未作任何修改，无法保存。", Name));
             }
+            var state = new AsyncEventStateObject { Model = Model, Data = this };
+            _pendingSaves.Add(state);
             Model.ValueObjectProxy.SaveValueObjectCompleted += SaveValueObjectCompleted;
-            Model.ValueObjectProxy.SaveValueObjectAsync(new ObservableCollection<V_ValueObject> { Entity }, "");
+            Model.ValueObjectProxy.SaveValueObjectAsync(new ObservableCollection<V_ValueObject> { Entity }, "", state);
         }
 
         private void SaveValueObjectCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            // The handler of every value with a save pending runs on each save's reply: only this
+            // value's own reply is taken, once.
+            if (!_pendingSaves.Remove(e.UserState))
+            {
+                return;
+            }
             try
             {
                 if (e.Error != null)

@@ -35,6 +35,13 @@ namespace Weldalor.Foundation.ValueObject
             new Dictionary<string, ValueObject>();
 
         /// <summary>
+        /// The user states of the publish and disable calls, and of this class's saves, whose
+        /// replies have not been taken yet.
+        /// </summary>
+        private static readonly List<object> PendingCalls = new List<object>();
+        private readonly List<object> _pendingSaves = new List<object>();
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="ValueObjectClass"/> class.
         /// </summary>
         public ValueObjectClass()
@@ -306,14 +313,15 @@ namespace Weldalor.Foundation.ValueObject
             }
 
             // The completion handler is static and detaches itself in finally, so each call adds
-            // exactly one subscription.
+            // exactly one subscription, and its state waits in PendingCalls for the reply.
+            var state = new AsyncEventStateObject { Model = this.Model, Data = this };
+            PendingCalls.Add(state);
             this.Model.ValueObjectProxy.PublishValueObjectClassCompleted +=
                 new EventHandler<PublishValueObjectClassCompletedEventArgs>(
                 ValueObjectProxy_PublishValueObjectClassCompleted);
 
             this.Model.ValueObjectProxy.PublishValueObjectClassAsync(
-                new ObservableCollection<string> { this.Id },
-                "", new AsyncEventStateObject { Model = this.Model, Data = this });
+                new ObservableCollection<string> { this.Id }, "", state);
         }
 
         /// <summary>
@@ -354,17 +362,25 @@ namespace Weldalor.Foundation.ValueObject
 
             // This is the same static handler as the single-item call, and it detaches the same
             // way.
+            var state = new AsyncEventStateObject { Model = model, Data = items };
+            PendingCalls.Add(state);
             model.ValueObjectProxy.PublishValueObjectClassCompleted +=
                 new EventHandler<PublishValueObjectClassCompletedEventArgs>(
                 ValueObjectProxy_PublishValueObjectClassCompleted);
 
-            model.ValueObjectProxy.PublishValueObjectClassAsync(itemIds, "",
-                  new AsyncEventStateObject { Model = model, Data = items });
+            model.ValueObjectProxy.PublishValueObjectClassAsync(itemIds, "", state);
         }
 
         private static void ValueObjectProxy_PublishValueObjectClassCompleted(object sender,
             PublishValueObjectClassCompletedEventArgs e)
         {
+            // Each pending call has attached this handler once, so one reply runs a copy for each
+            // of them: the first copy takes the reply, the others leave it and stay attached.
+            if (!PendingCalls.Remove(e.UserState))
+            {
+                return;
+            }
+
             // The state object carries the model whose proxy must be detached, and either one
             // class or a list. The handler uses it to tell the single call from the batch call.
             var options = (AsyncEventStateObject)e.UserState;
@@ -462,13 +478,14 @@ namespace Weldalor.Foundation.ValueObject
 
             // Subscribes before the request so the completion cannot be missed. The handler
             // detaches itself in finally.
+            var state = new AsyncEventStateObject { Model = this._model, Data = this };
+            PendingCalls.Add(state);
             this._model.ValueObjectProxy.DisableValueObjectClassCompleted +=
                 new EventHandler<DisableValueObjectClassCompletedEventArgs>(
                 CommonProxy_DisableValueObjectClassCompleted);
 
             this._model.ValueObjectProxy.DisableValueObjectClassAsync(
-                new ObservableCollection<string> { this.Id },
-                "", new AsyncEventStateObject { Model = this._model, Data = this });
+                new ObservableCollection<string> { this.Id }, "", state);
         }
 
         /// <summary>
@@ -504,17 +521,24 @@ namespace Weldalor.Foundation.ValueObject
                 itemIds.Add(item);
             }
 
+            var state = new AsyncEventStateObject { Model = model, Data = items };
+            PendingCalls.Add(state);
             model.ValueObjectProxy.DisableValueObjectClassCompleted +=
                 new EventHandler<DisableValueObjectClassCompletedEventArgs>(
                 CommonProxy_DisableValueObjectClassCompleted);
 
-            model.ValueObjectProxy.DisableValueObjectClassAsync(itemIds, "",
-                    new AsyncEventStateObject { Model = model, Data = items });
+            model.ValueObjectProxy.DisableValueObjectClassAsync(itemIds, "", state);
         }
 
         private static void CommonProxy_DisableValueObjectClassCompleted(object sender,
             DisableValueObjectClassCompletedEventArgs e)
         {
+            // One copy for each pending call runs; only the first takes the reply, as in publish.
+            if (!PendingCalls.Remove(e.UserState))
+            {
+                return;
+            }
+
             var options = (AsyncEventStateObject)e.UserState;
             var model = (ValueObjectModel)options.Model;
             try
@@ -599,17 +623,26 @@ namespace Weldalor.Foundation.ValueObject
 
             // The instance handler is attached for this one request and detaches itself in
             // finally.
+            var state = new AsyncEventStateObject { Model = this.Model, Data = this };
+            this._pendingSaves.Add(state);
             this.Model.ValueObjectProxy.SaveValueObjectClassCompleted +=
                 new EventHandler<AsyncCompletedEventArgs>(ValueObjectProxy_SaveValueObjectClassCompleted);
 
             this.Model.ValueObjectProxy.SaveValueObjectClassAsync(
                 new ObservableCollection<Weldalor.Foundation.DataEntity.ValueObject.V_ValueObjectClass>
-                { this.Entity }, "");
+                { this.Entity }, "", state);
         }
 
         private void ValueObjectProxy_SaveValueObjectClassCompleted(object sender,
             AsyncCompletedEventArgs e)
         {
+            // The handler of every class with a save pending runs on each save's reply: only this
+            // class's own reply is taken, once.
+            if (!this._pendingSaves.Remove(e.UserState))
+            {
+                return;
+            }
+
             try
             {
                 if (e.Error != null)

@@ -14,6 +14,10 @@ namespace Weldalor.Foundation.ValueObject
     {
         ValueObjectModel _model;
 
+        // The categories (or, for a batch removal, the sequences) of the calls whose replies have
+        // not been taken yet.
+        readonly List<object> _pendingCalls = new List<object>();
+
         public ValueObjectClassCollection()
         {
         }
@@ -32,6 +36,7 @@ namespace Weldalor.Foundation.ValueObject
                 throw new InvalidOperationException(string.Format("值对象分类“{0}”不是新增状态，无法添加。", item.Name));
             }
 
+            _pendingCalls.Add(item);
             _model.ValueObjectProxy.AddValueObjectClassCompleted += AddValueObjectClassCompleted;
 
             _model.ValueObjectProxy.AddValueObjectClassAsync(new ObservableCollection<DataEntity.ValueObject.V_ValueObjectClass> { item.Entity }, "", item);
@@ -39,6 +44,12 @@ namespace Weldalor.Foundation.ValueObject
 
         void AddValueObjectClassCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            // Each pending call has attached this handler once, so one reply runs a copy for each
+            // of them: the first copy takes the reply, the others leave it and stay attached.
+            if (!_pendingCalls.Remove(e.UserState))
+            {
+                return;
+            }
             try
             {
                 if (e.Error != null)
@@ -83,6 +94,7 @@ namespace Weldalor.Foundation.ValueObject
                 throw new InvalidOperationException(string.Format("值对象分类“{0}”不是新增状态，无法删除。", item.Name));
             }
 
+            _pendingCalls.Add(item);
             _model.ValueObjectProxy.DeleteValueObjectClassCompleted += DeleteValueObjectClassCompleted;
 
             _model.ValueObjectProxy.DeleteValueObjectClassAsync(new ObservableCollection<string> { item.Id }, "", item);
@@ -90,6 +102,11 @@ namespace Weldalor.Foundation.ValueObject
 
         void DeleteValueObjectClassCompleted(object sender, DeleteValueObjectClassCompletedEventArgs e)
         {
+            // As in add, only the first copy takes a reply.
+            if (!_pendingCalls.Remove(e.UserState))
+            {
+                return;
+            }
             try
             {
                 if (e.Error != null)
@@ -157,6 +174,7 @@ namespace Weldalor.Foundation.ValueObject
             // An empty batch sends no request and raises no completion event.
             if (list.Count > 0)
             {
+                _pendingCalls.Add(items);
                 _model.ValueObjectProxy.DeleteValueObjectClassCompleted += DeleteValueObjectClassCompleted;
 
                 _model.ValueObjectProxy.DeleteValueObjectClassAsync(list, "", items);

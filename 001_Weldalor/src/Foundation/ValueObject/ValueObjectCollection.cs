@@ -16,6 +16,10 @@ namespace Weldalor.Foundation.ValueObject
 
         ValueObjectModel _model;
 
+        // The items (or, for a batch removal, the sequences) of the calls whose replies have not
+        // been taken yet.
+        readonly List<object> _pendingCalls = new List<object>();
+
         internal ValueObjectCollection(ValueObjectClass valueObjectClass)
         {
             _valueObjectClass = valueObjectClass;
@@ -60,7 +64,8 @@ namespace Weldalor.Foundation.ValueObject
             }
 
             // The handler is attached for each call and detached when that call completes, so
-            // overlapping adds each attach their own copy.
+            // overlapping adds each attach their own copy; each reply is taken by one copy.
+            _pendingCalls.Add(item);
             Model.ValueObjectProxy.AddValueObjectCompleted += AddValueObjectCompleted;
 
             Model.ValueObjectProxy.AddValueObjectAsync(new ObservableCollection<DataEntity.ValueObject.V_ValueObject> { item.Entity }, "", item);
@@ -68,6 +73,12 @@ namespace Weldalor.Foundation.ValueObject
 
         void AddValueObjectCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            // Every copy attached to the shared proxy runs on each reply, including other
+            // collections' copies: only the first copy of the collection that sent it takes it.
+            if (!_pendingCalls.Remove(e.UserState))
+            {
+                return;
+            }
             try
             {
                 if (e.Error != null)
@@ -112,6 +123,7 @@ namespace Weldalor.Foundation.ValueObject
                 throw new InvalidOperationException(string.Format("值对象“{0}”不是新增状态，无法删除。", item.Name));
             }
 
+            _pendingCalls.Add(item);
             Model.ValueObjectProxy.DeleteValueObjectCompleted += DeleteValueObjectCompleted;
 
             Model.ValueObjectProxy.DeleteValueObjectAsync(new ObservableCollection<string> { item.Id }, "", item);
@@ -119,6 +131,11 @@ namespace Weldalor.Foundation.ValueObject
 
         void DeleteValueObjectCompleted(object sender, DeleteValueObjectCompletedEventArgs e)
         {
+            // As in add, only the first copy of the collection that sent it takes a reply.
+            if (!_pendingCalls.Remove(e.UserState))
+            {
+                return;
+            }
             try
             {
                 if (e.Error != null)
@@ -177,6 +194,7 @@ namespace Weldalor.Foundation.ValueObject
             // An empty batch sends no request and raises no completion event.
             if (list.Count > 0)
             {
+                _pendingCalls.Add(items);
                 Model.ValueObjectProxy.DeleteValueObjectCompleted += DeleteValueObjectCompleted;
 
                 // The original sequence is passed as UserState; if it is lazily built it will be

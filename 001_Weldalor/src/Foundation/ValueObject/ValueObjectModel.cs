@@ -16,6 +16,9 @@ namespace Weldalor.Foundation.ValueObject
         private readonly ValueObjectServiceClient _client = new ValueObjectServiceClient();
         internal readonly Dictionary<string,ValueObjectClass> QuicklyClasses = new Dictionary<string, ValueObjectClass>();
         internal readonly Cache<V_ValueObjectClass> CacheVoClass = new Cache<V_ValueObjectClass>();
+        // The user states of the queries whose replies have not been taken yet; each carries its
+        // query's cache key.
+        private readonly List<object> _pendingQueries = new List<object>();
         public ValueObjectModel()
         {
             _valueObjectClasses = new ValueObjectClassCollection(this);
@@ -27,9 +30,8 @@ namespace Weldalor.Foundation.ValueObject
                 // The request's hash code is the cache key, so requests that hash equal share one
                 // cached result set.
                 var currentKey = request.GetHashCode();
-                // CurrentKey is shared state: the completion handler stores the service result
-                // under whatever key is current when it returns, so a later query issued before an
-                // earlier one completes moves that key.
+                // CurrentKey is the key of the latest query. Each call carries its own key to the
+                // completion handler, which stores the result under it.
                 CacheVoClass.CurrentKey = currentKey;
                 if (CacheVoClass.ContainsKey(currentKey))
                 {
@@ -37,21 +39,28 @@ namespace Weldalor.Foundation.ValueObject
                 }
                 else
                 {
-                    // The handler is attached per call and detached in the completion handler, so
-                    // each completion runs it once.
+                    // The handler is attached per call and detached in the completion handler; each
+                    // reply is taken by one copy.
+                    var state = new AsyncEventStateObject { Model = this, Data = currentKey };
+                    _pendingQueries.Add(state);
                     _client.QueryValueObjectClassCompleted += QueryValueObjectClassCompleted;
-                    _client.QueryValueObjectClassAsync(request);
+                    _client.QueryValueObjectClassAsync(request, state);
                 }
             }
         }
         void QueryValueObjectClassCompleted(object sender, QueryValueObjectClassCompletedEventArgs e)
         {
+            // Each pending query has attached this handler once, so one reply runs a copy for each
+            // of them: the first copy takes the reply, the others leave it and stay attached.
+            if (!_pendingQueries.Remove(e.UserState)) return;
             try
             {
                 // On a service error nothing is cached and listeners are not notified.
                 if (e.Error!=null ) return;
-                CacheVoClass[CacheVoClass.CurrentKey] = e.Result;
-                PushVoBusinessData();
+                var key = (int) ((AsyncEventStateObject) e.UserState).Data;
+                CacheVoClass[key] = e.Result;
+                // A reply to a query that a later one has replaced is cached but not shown.
+                if (key == CacheVoClass.CurrentKey) PushVoBusinessData();
             }
             finally
             {
