@@ -167,20 +167,33 @@ namespace Weldalor.Tests
         }
 
         [Fact]
-        public async Task ServiceErrorLeavesTheCategoryToSaveAgain()
+        public async Task ServiceErrorReachesTheCallerAndLeavesTheCategoryAsItWas()
         {
-            var category = await AddCategory(await Load(), Tag);
+            string draft = Seed("d", "edit"), released = Seed("r", "release");
+            var model = await Load();
+            var category = await AddCategory(model, Tag);
             category.Name = Tag + "x";
+            var added = new ValueObjectClass { Name = Tag + "n" };
             Fixture.Host.Close();
             try
             {
                 Assert.NotNull((await Save(category)).Error);
+                Assert.NotNull((await Run(done =>
+                {
+                    model.ValueObjectClasses.AddCompleted += (s, e) => done.TrySetResult(e);
+                    model.ValueObjectClasses.Add(added);
+                })).Error);
+                Assert.NotNull((await Publish(model.ValueObjectClasses[draft])).Error);
+                Assert.NotNull((await Disable(model.ValueObjectClasses[released])).Error);
             }
             finally
             {
                 Fixture.Host = Fixture.Service.Open();
             }
             Assert.Equal(DataStatus.edit, category.DataStatus);
+            Assert.False(model.ValueObjectClasses.Contains(added.Id));
+            Assert.Equal(DataStatus.edit, model.ValueObjectClasses[draft].DataStatus);
+            Assert.Equal(DataStatus.release, model.ValueObjectClasses[released].DataStatus);
             Assert.Null((await Save(category)).Error);
         }
     }

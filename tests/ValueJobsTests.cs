@@ -156,6 +156,27 @@ namespace Weldalor.Tests
         }
 
         [Fact]
+        public async Task ServiceErrorReachesTheCallerAndLeavesTheValuesAsTheyWere()
+        {
+            string draftId = Seed("d", "edit", 1), releasedId = Seed("r", "release", 1);
+            var model = await Load();
+            var draft = model.ValueObjectClasses[draftId].ValueObjects.Single();
+            var released = model.ValueObjectClasses[releasedId].ValueObjects.Single();
+            Fixture.Host.Close();
+            try
+            {
+                Assert.NotNull((await Publish(draft)).Error);
+                Assert.NotNull((await Disable(released)).Error);
+            }
+            finally
+            {
+                Fixture.Host = Fixture.Service.Open();
+            }
+            Assert.Equal(DataStatus.Draw, draft.DataStatus);
+            Assert.Equal(DataStatus.Use, released.DataStatus);
+        }
+
+        [Fact]
         public async Task CopyCategoryWithItsValuesAndCopyValue()
         {
             var id = Seed("a", "release", 1, 2);

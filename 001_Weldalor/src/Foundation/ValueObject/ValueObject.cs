@@ -276,8 +276,15 @@ namespace Weldalor.Foundation.ValueObject
             {
                 if (e.Error != null)
                 {
-                    // On a service error, no status changes and neither completion event is
-                    // raised. The finally block still unsubscribes the handler.
+                    // On a service error, no status changes; the completion event of the single
+                    // or the batch call is raised with the error. The finally block still
+                    // unsubscribes the handler.
+                    var failed = stateObject.Data as ValueObject;
+                    var handler = failed != null ? failed.PublishCompleted : PublishMoreCompleted;
+                    if (handler != null)
+                    {
+                        handler(failed, e);
+                    }
                     return;
                 }
                 var obj = stateObject.Data as ValueObject;
@@ -396,7 +403,14 @@ namespace Weldalor.Foundation.ValueObject
             {
                 if (e.Error != null)
                 {
-                    // On error, statuses stay as they were and no completion event is raised.
+                    // On error, statuses stay as they were; the completion event is raised with
+                    // the error.
+                    var failed = stateObject.Data as ValueObject;
+                    var handler = failed != null ? failed.DisableCompleted : DisableMoreCompleted;
+                    if (handler != null)
+                    {
+                        handler(failed, e);
+                    }
                     return;
                 }
                 var obj = stateObject.Data as ValueObject;

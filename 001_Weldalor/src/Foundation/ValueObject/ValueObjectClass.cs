@@ -387,9 +387,16 @@ namespace Weldalor.Foundation.ValueObject
             var model = (ValueObjectModel)options.Model;
             try
             {
-                // On failure, no status is changed and neither completion event is raised.
+                // On failure, no status is changed; the completion event of the single or the
+                // batch call is raised with the error.
                 if (e.Error != null)
                 {
+                    var failed = options.Data as ValueObjectClass;
+                    var failedHandler = failed != null ? failed.PublishCompleted : PublishMoreCompleted;
+                    if (failedHandler != null)
+                    {
+                        failedHandler(failed, e);
+                    }
                     return;
                 }
 
@@ -545,6 +552,12 @@ namespace Weldalor.Foundation.ValueObject
             {
                 if (e.Error != null)
                 {
+                    var failed = options.Data as ValueObjectClass;
+                    var failedHandler = failed != null ? failed.DisableCompleted : DisableMoreCompleted;
+                    if (failedHandler != null)
+                    {
+                        failedHandler(failed, e);
+                    }
                     return;
                 }
 

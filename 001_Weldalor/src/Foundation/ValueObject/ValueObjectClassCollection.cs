@@ -71,14 +71,14 @@ namespace Weldalor.Foundation.ValueObject
                 currentVos.Add(vc.Entity);
 
                 vc.AcceptChanges();
-
-                // Unlike ValueObjectCollection, listeners are notified only on success, never when
-                // the service returns an error.
-                InvokeAddCompleted(this, e);
             }
             finally
             {
                 _model.ValueObjectProxy.AddValueObjectClassCompleted -= AddValueObjectClassCompleted;
+
+                // As in ValueObjectCollection, listeners are notified even when the service
+                // reported an error, so they should check e.Error.
+                InvokeAddCompleted(this, e);
             }
         }
 
