@@ -1,5 +1,5 @@
 // Stand-in for the ValueObjectService server, which is not part of this repository: the
-// synchronous form of the client's contract (001_Weldalor's ValueObjectService.cs), with the same
+// synchronous form of the client's contract (Weldalor's ValueObjectService.cs), with the same
 // namespace, operation names, actions and parameter names, so that the client's proxy talks to it
 // unchanged.
 using System.Collections.ObjectModel;
