@@ -173,24 +173,24 @@ namespace Weldalor.Foundation.ValueObject
 
         public override bool Validate()
         {
-            var resule = true;
+            var result = true;
 
             // Old errors are cleared first, so only the current check's errors remain.
             ClearAllErrors();
             if (string.IsNullOrEmpty(Name))
             {
-                resule = false;
+                result = false;
                 SetError("Name", "名称不能为空。");
             }
-            // The resule guard keeps Name from being read when it is null or empty, and it keeps
+            // The result guard keeps Name from being read when it is null or empty, and it keeps
             // Name to a single error. Names longer than 50 characters are rejected.
-            if (resule && Name.Length > 50)
+            if (result && Name.Length > 50)
             {
-                resule = false;
+                result = false;
                 SetError("Name", "名称不能大于50字。");
             }
 
-            return resule;
+            return result;
         }
 
         public override void AcceptChanges()
@@ -247,9 +247,9 @@ namespace Weldalor.Foundation.ValueObject
                 throw new InvalidOperationException("值对象集合中有尚未被保存到数据库，不能被发布。");
             }
             var colls = new ObservableCollection<string>();
-            foreach (var result in items.Select(obj => obj.Id))
+            foreach (var id in items.Select(obj => obj.Id))
             {
-                colls.Add(result);
+                colls.Add(id);
             }
             var state = new AsyncEventStateObject { Model = model, Data = items };
             PendingCalls.Add(state);
@@ -377,9 +377,9 @@ namespace Weldalor.Foundation.ValueObject
                 throw new InvalidOperationException("值对象集合中有尚未被保存到数据库，不能被发布。");
             }
             var colls = new ObservableCollection<string>();
-            foreach (var result in items.Select(obj => obj.Id))
+            foreach (var id in items.Select(obj => obj.Id))
             {
-                colls.Add(result);
+                colls.Add(id);
             }
             var state = new AsyncEventStateObject { Model = model, Data = items };
             PendingCalls.Add(state);

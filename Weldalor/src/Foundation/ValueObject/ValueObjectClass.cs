@@ -355,9 +355,9 @@ namespace Weldalor.Foundation.ValueObject
             }
 
             var itemIds = new ObservableCollection<string>();
-            foreach (var item in items.Select(obj => obj.Id))
+            foreach (var id in items.Select(obj => obj.Id))
             {
-                itemIds.Add(item);
+                itemIds.Add(id);
             }
 
             // This is the same static handler as the single-item call, and it detaches the same
@@ -383,15 +383,15 @@ namespace Weldalor.Foundation.ValueObject
 
             // The state object carries the model whose proxy must be detached, and either one
             // class or a list. The handler uses it to tell the single call from the batch call.
-            var options = (AsyncEventStateObject)e.UserState;
-            var model = (ValueObjectModel)options.Model;
+            var stateObject = (AsyncEventStateObject)e.UserState;
+            var model = (ValueObjectModel)stateObject.Model;
             try
             {
                 // On failure, no status is changed; the completion event of the single or the
                 // batch call is raised with the error.
                 if (e.Error != null)
                 {
-                    var failed = options.Data as ValueObjectClass;
+                    var failed = stateObject.Data as ValueObjectClass;
                     var failedHandler = failed != null ? failed.PublishCompleted : PublishMoreCompleted;
                     if (failedHandler != null)
                     {
@@ -400,14 +400,14 @@ namespace Weldalor.Foundation.ValueObject
                     return;
                 }
 
-                var sigle = options.Data as ValueObjectClass;
-                if (sigle != null)
+                var single = stateObject.Data as ValueObjectClass;
+                if (single != null)
                 {
                     // The class is moved first. Then only values still in edit are moved to
                     // release, because the status setter throws on a move to the same or an
                     // earlier status.
-                    sigle.DataStatus = DataStatus.release;
-                    foreach (var item in sigle.ValueObjects)
+                    single.DataStatus = DataStatus.release;
+                    foreach (var item in single.ValueObjects)
                     {
                         if (item.DataStatus == DataStatus.edit)
                         {
@@ -415,14 +415,14 @@ namespace Weldalor.Foundation.ValueObject
                         }
                     }
 
-                    var handler = sigle.PublishCompleted;
+                    var handler = single.PublishCompleted;
                     if (handler != null)
                     {
-                        handler(sigle, e);
+                        handler(single, e);
                     }
                 }
 
-                var mult = options.Data as List<ValueObjectClass>;
+                var mult = stateObject.Data as List<ValueObjectClass>;
                 if (mult != null)
                 {
                     foreach (var itemClass in mult)
@@ -489,7 +489,7 @@ namespace Weldalor.Foundation.ValueObject
             PendingCalls.Add(state);
             this._model.ValueObjectProxy.DisableValueObjectClassCompleted +=
                 new EventHandler<DisableValueObjectClassCompletedEventArgs>(
-                CommonProxy_DisableValueObjectClassCompleted);
+                ValueObjectProxy_DisableValueObjectClassCompleted);
 
             this._model.ValueObjectProxy.DisableValueObjectClassAsync(
                 new ObservableCollection<string> { this.Id }, "", state);
@@ -523,21 +523,21 @@ namespace Weldalor.Foundation.ValueObject
             }
 
             var itemIds = new ObservableCollection<string>();
-            foreach (var item in items.Select(obj => obj.Id))
+            foreach (var id in items.Select(obj => obj.Id))
             {
-                itemIds.Add(item);
+                itemIds.Add(id);
             }
 
             var state = new AsyncEventStateObject { Model = model, Data = items };
             PendingCalls.Add(state);
             model.ValueObjectProxy.DisableValueObjectClassCompleted +=
                 new EventHandler<DisableValueObjectClassCompletedEventArgs>(
-                CommonProxy_DisableValueObjectClassCompleted);
+                ValueObjectProxy_DisableValueObjectClassCompleted);
 
             model.ValueObjectProxy.DisableValueObjectClassAsync(itemIds, "", state);
         }
 
-        private static void CommonProxy_DisableValueObjectClassCompleted(object sender,
+        private static void ValueObjectProxy_DisableValueObjectClassCompleted(object sender,
             DisableValueObjectClassCompletedEventArgs e)
         {
             // One copy for each pending call runs; only the first takes the reply, as in publish.
@@ -546,13 +546,13 @@ namespace Weldalor.Foundation.ValueObject
                 return;
             }
 
-            var options = (AsyncEventStateObject)e.UserState;
-            var model = (ValueObjectModel)options.Model;
+            var stateObject = (AsyncEventStateObject)e.UserState;
+            var model = (ValueObjectModel)stateObject.Model;
             try
             {
                 if (e.Error != null)
                 {
-                    var failed = options.Data as ValueObjectClass;
+                    var failed = stateObject.Data as ValueObjectClass;
                     var failedHandler = failed != null ? failed.DisableCompleted : DisableMoreCompleted;
                     if (failedHandler != null)
                     {
@@ -561,13 +561,13 @@ namespace Weldalor.Foundation.ValueObject
                     return;
                 }
 
-                var sigle = options.Data as ValueObjectClass;
-                if (sigle != null)
+                var single = stateObject.Data as ValueObjectClass;
+                if (single != null)
                 {
                     // Only values that are currently released are voided. Values still in edit are
                     // left as they are.
-                    sigle.DataStatus = DataStatus.disable;
-                    foreach (var item in sigle.ValueObjects)
+                    single.DataStatus = DataStatus.disable;
+                    foreach (var item in single.ValueObjects)
                     {
                         if (item.DataStatus == DataStatus.release)
                         {
@@ -575,14 +575,14 @@ namespace Weldalor.Foundation.ValueObject
                         }
                     }
 
-                    var handler = sigle.DisableCompleted;
+                    var handler = single.DisableCompleted;
                     if (handler != null)
                     {
-                        handler(sigle, e);
+                        handler(single, e);
                     }
                 }
 
-                var mult = options.Data as List<ValueObjectClass>;
+                var mult = stateObject.Data as List<ValueObjectClass>;
                 if (mult != null)
                 {
                     foreach (var itemClass in mult)
@@ -607,7 +607,7 @@ namespace Weldalor.Foundation.ValueObject
             finally
             {
                 model.ValueObjectProxy.DisableValueObjectClassCompleted -=
-                    CommonProxy_DisableValueObjectClassCompleted;
+                    ValueObjectProxy_DisableValueObjectClassCompleted;
             }
         }
 
