@@ -160,7 +160,7 @@ namespace Weldalor.Foundation.ValueObject
 
         public override ValueObject Clone()
         {
-            var item = new ValueObject(new V_ValueObject { ClassName = Entity.ClassName, DataStatus = Entity.DataStatus })
+            return new ValueObject(new V_ValueObject { ClassName = Entity.ClassName, DataStatus = Entity.DataStatus })
                 {
                     Id = Guid.NewGuid().ToString(),
                     ClassId = ClassId,
@@ -168,7 +168,6 @@ namespace Weldalor.Foundation.ValueObject
                     Name = Name,
                     OrderNo = OrderNo
                 };
-            return item;
         }
 
         public override bool Validate()

@@ -114,11 +114,10 @@ namespace Weldalor.Foundation.ValueObject
                     return;
                 }
 
-                ValueObjectClass vc;
                 ObservableCollection<DataEntity.ValueObject.V_ValueObjectClass> currentVos;
                 if (e.UserState is ValueObjectClass)
                 {
-                    vc = (ValueObjectClass)e.UserState;
+                    var vc = (ValueObjectClass)e.UserState;
 
                     base.BaseRemove(vc);
 
@@ -136,10 +135,8 @@ namespace Weldalor.Foundation.ValueObject
                     // consulted.
                     var vcs = (IEnumerable<ValueObjectClass>)e.UserState;
                     currentVos = _model.CacheVoClass[_model.CacheVoClass.CurrentKey];
-                    foreach (var v in vcs)
+                    foreach (var vc in vcs)
                     {
-                        vc = v;
-
                         base.BaseRemove(vc);
 
                         if (currentVos.Contains(vc.Entity))
